@@ -24,7 +24,7 @@ namespace KIgMindiBD.Tests
 		public void Dispose()
 		{
 			client.Dispose();
-			host.Abort();
+			host.Close();
 		}
 	}
 

@@ -34,7 +34,8 @@ namespace AppServer
 		}
 	}
 
-	[ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession)]
+	// Mono's WCF sends a FaultException's message only with IncludeExceptionDetailInFaults.
+	[ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, IncludeExceptionDetailInFaults = true)]
 	public class StandInServer : IKIgMindiWCF
 	{
 		private static readonly string[] Providers = { "dspClientes", "dspEmpresas" };
