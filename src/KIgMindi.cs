@@ -40,9 +40,12 @@ namespace KIgMindiBD
 		{
 			g_valueA = valueA;
 			g_valueB = valueB;
-			// Replaces the channel without closing the previous one; only Dispose closes a
-			// channel.
+			// The previous channel, often dropped or faulted by the time a reconnect replaces it, is
+			// aborted once the new one is open.
+			var previous = com;
 			com = new ServiceWrapper<ServiceReference.IKIgMindiWCF>(valueA, valueB).Channel;
+			if (previous != null)
+				((System.ServiceModel.IClientChannel)previous).Abort();
 		}
 		private void OnChannelFaulted(object sender, EventArgs e)
 		{

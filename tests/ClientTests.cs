@@ -3,6 +3,9 @@ using System.Threading;
 using AppServer;
 using KIgMindiBD;
 using Xunit;
+// Mono's configuration system is not safe when several threads read it first, as WCF does when a
+// host or channel is built, so the test classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 namespace KIgMindiBD.Tests
 {
 	// Each test gets its own stand-in server on a localhost port of its own, and a client set to it.
