@@ -1,6 +1,5 @@
 using System;
 using ValreviaDiscovery;
-using System.Timers;
 using System.Runtime.InteropServices;
 namespace KIgMindiBD
 {
