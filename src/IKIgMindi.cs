@@ -7,7 +7,8 @@ namespace KIgMindiBD
 
 		/// <summary>
 		/// Must be called before any other member, because it creates the channel that every call
-		/// uses.
+		/// uses. valueA is the application server's host and valueB its port; both names stay, as
+		/// COM clients may pass them as named arguments.
 		/// </summary>
 		void Set_Appserver(string valueA, string valueB);
 

@@ -17,8 +17,8 @@ namespace KIgMindiBD
 		private object g_data_out;
 
 		private string g_Txterror;
-		private string g_valueA;
-		private string g_valueB;
+		private string g_host;
+		private string g_port;
 		/// <summary>
 		/// Rebuilds the channel from the last Set_Appserver values and repeats the last login with
 		/// the saved g_data_in. Both must have been set first, or the channel points at null
@@ -26,7 +26,7 @@ namespace KIgMindiBD
 		/// </summary>
 		private void InicializaServer()
 		{
-			Set_Appserver(g_valueA, g_valueB);
+			Set_Appserver(g_host, g_port);
 			// ProgramLogin's catch blocks turn a dropped connection or timeout into a return of 0,
 			// so only a return of 1 counts as a failed re-login. An exception from the retried
 			// login still reaches the caller.
@@ -37,8 +37,8 @@ namespace KIgMindiBD
 
 		public void Set_Appserver(string valueA, string valueB)
 		{
-			g_valueA = valueA;
-			g_valueB = valueB;
+			g_host = valueA;
+			g_port = valueB;
 			// The previous channel, often dropped or faulted by the time a reconnect replaces it, is
 			// aborted once the new one is open.
 			var previous = com;
@@ -400,9 +400,9 @@ namespace KIgMindiBD
 
 			try {
 				var _pDataIN = (object[])pDataIn;
-				var _Procedimientos = com.CargarEmpresas(_pDataIN, out var _pDataOUT, out pStError);
+				var _CargarEmpresas = com.CargarEmpresas(_pDataIN, out var _pDataOUT, out pStError);
 				pDataOut = _pDataOUT;
-				return _Procedimientos;
+				return _CargarEmpresas;
 			} catch (System.ServiceModel.FaultException ex) {
 				throw new COMException(ex.Message);
 			} catch (System.ServiceModel.CommunicationException ex) {

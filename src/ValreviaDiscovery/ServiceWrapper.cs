@@ -2,16 +2,15 @@ using System.ServiceModel;
 namespace ValreviaDiscovery
 {
 	/// <summary>
-	/// Opens a channel of contract T to the application server at net.tcp://valueA:valueB/,
-	/// valueA being the host and valueB the port.
+	/// Opens a channel of contract T to the application server at net.tcp://host:port/.
 	/// </summary>
 	public class ServiceWrapper<T>
 	{
 		public T Channel { get; }
 
-		public ServiceWrapper(string valueA, string valueB)
+		public ServiceWrapper(string host, string port)
 		{
-			var factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/"));
+			var factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://" + host + ":" + port + "/"));
 			Channel = factory.CreateChannel();
 		}
 	}
