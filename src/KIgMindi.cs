@@ -86,7 +86,7 @@ namespace KIgMindiBD
 
 		public object AS_GetRecords(string ProviderName, int Count, out int RecsOut, int Options, string CommandText, ref object Params, ref object OwnerData)
 		{
-			if ((CommandText == null)) {
+			if (CommandText == null) {
 				CommandText = "";
 			}
 			// DBNull from COM is replaced with "" and then wrapped into a one-element array below.
@@ -95,10 +95,8 @@ namespace KIgMindiBD
 			if (Params is DBNull) {
 				Params = "";
 			}
-			var _Params = default(object[]);
-			// By the time this check runs, Params can no longer be DBNull, so the second test
-			// never changes the result.
-			if ((Params is object[] & !(Params is DBNull))) {
+			object[] _Params;
+			if (Params is object[]) {
 				_Params = (object[])Params;
 			} else {
 				_Params = new object[1];
@@ -130,8 +128,7 @@ namespace KIgMindiBD
 		}
 		public object AS_DataRequest(string ProviderName, object Data)
 		{
-			object _AS_DataRequest = null;
-			var _Data = default(object[]);
+			object[] _Data;
 			// Any value that is not DBNull must already be an object[], or the cast throws
 			// InvalidCastException outside the try block.
 			if (!(Data is DBNull)) {
@@ -141,12 +138,12 @@ namespace KIgMindiBD
 				_Data[0] = "";
 			}
 			try {
-				return _AS_DataRequest = com.AS_DataRequest(ProviderName, _Data);
+				return com.AS_DataRequest(ProviderName, _Data);
 			} catch (System.ServiceModel.FaultException ex) {
 				throw new COMException(ex.Message);
 			} catch (System.ServiceModel.CommunicationException ex) {
 				InicializaServer();
-				return _AS_DataRequest = com.AS_DataRequest(ProviderName, _Data);
+				return com.AS_DataRequest(ProviderName, _Data);
 			} catch (TimeoutException ex) {
 				// A timeout is reported with the inactivity message instead of being retried,
 				// telling the user to log in again.
@@ -323,8 +320,7 @@ namespace KIgMindiBD
 		{
 			try {
 				var _pDataIN = (object[])pDataIN;
-				var _GenerarRMT = com.GenerarRMT(_pDataIN);
-				return _GenerarRMT;
+				return com.GenerarRMT(_pDataIN);
 			} catch (System.ServiceModel.FaultException ex) {
 				throw new COMException(ex.Message);
 			} catch (System.ServiceModel.CommunicationException ex) {
@@ -419,8 +415,8 @@ namespace KIgMindiBD
 		public void Dispose()
 		{
 			// A faulted WCF channel throws on Close, so it is aborted instead.
-			if ((com != null)) {
-				if ((((System.ServiceModel.IClientChannel)com).State == System.ServiceModel.CommunicationState.Faulted)) {
+			if (com != null) {
+				if (((System.ServiceModel.IClientChannel)com).State == System.ServiceModel.CommunicationState.Faulted) {
 					((System.ServiceModel.IClientChannel)com).Abort();
 				} else {
 					((System.ServiceModel.IClientChannel)com).Close();
